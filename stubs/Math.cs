@@ -82,7 +82,7 @@ namespace UnityEngine
         static float Degrees(double radians)
         {
             double d = Math.Round(radians * 180 / Math.PI, 4) % 360;
-            return (float)(d < 0 ? d + 360 : d);
+            return (float)(d < 0 ? d + 360 : d + 0.0);
         }
 
         public static Quaternion operator *(Quaternion a, Quaternion b)
@@ -125,6 +125,7 @@ namespace UnityEngine
     {
         public float r, g, b, a;
         public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+        public override string ToString() { return string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
     }
 
     public struct Color32

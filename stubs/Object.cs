@@ -76,7 +76,7 @@ namespace UnityEngine
                 if (c is T found) return found;
             return default(T);
         }
-        internal T[] GetComponents<T>()
+        public T[] GetComponents<T>()
         {
             List<T> found = new List<T>();
             foreach (Component c in m_Components)
