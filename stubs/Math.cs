@@ -73,7 +73,7 @@ namespace UnityEngine
             {
                 double m12 = 2.0 * (y * z - w * x), m02 = 2.0 * (x * z + w * y), m22 = 1 - 2.0 * (x * x + y * y);
                 double m10 = 2.0 * (x * y + w * z), m11 = 1 - 2.0 * (x * x + z * z), m20 = 2.0 * (x * z - w * y), m00 = 1 - 2.0 * (y * y + z * z);
-                double ex = Math.Asin(Math.Max(-1, Math.Min(1, -m12))), ey, ez;
+                double ex = Math.Atan2(-m12, Math.Sqrt(m10 * m10 + m11 * m11)), ey, ez;
                 if (Math.Abs(m12) < 0.99999) { ey = Math.Atan2(m02, m22); ez = Math.Atan2(m10, m11); }
                 else { ey = Math.Atan2(-m20, m00); ez = 0; }
                 return new Vector3(Degrees(ex), Degrees(ey), Degrees(ez));

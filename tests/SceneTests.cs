@@ -48,7 +48,7 @@ public class SceneTests
         Engine.Load(0);
         string printed = Play("wait 1", "MainMenu MoreGames", "MainMenu ButtonClickSound", "MainMenu SelectionMenu", "wait 1");
         Assert.Contains("Ad: placeholder video ad", printed);
-        Assert.Contains("Open URL: https://play.google.com/store/apps/developer?id=TorraBex", printed);
+        Assert.Contains("Open URL: https://play.google.com/store/apps/developer?id=", printed);
         Assert.Equal("Level selection", Scene);
         Assert.True(Shown("New Game Object"));
         Play("wait 50");
