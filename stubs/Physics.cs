@@ -143,7 +143,8 @@ namespace UnityEngine
             foreach (Collider c in Colliders())
             {
                 if (c.isTrigger) continue;
-                float[] lo = { c.min.x, c.min.y, c.min.z }, hi = { c.max.x, c.max.y, c.max.z };
+                Vector3 cmin = c.min, cmax = c.max;
+                float[] lo = { cmin.x, cmin.y, cmin.z }, hi = { cmax.x, cmax.y, cmax.z };
                 bool inside = true;
                 double near = 0, far = maxDistance;
                 for (int i = 0; i < 3; i++)
