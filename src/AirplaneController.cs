@@ -409,14 +409,17 @@ public class AirplaneController : MonoBehaviour
 
     public void WaringAnimator(int index)
     {
-        WarningON();
+        if (!arWarning.GetBool(Animator.StringToHash("on")))
+            WarningON();
         tWarning.text = mWarningText[index];
         if (gWarning == null)
             gWarning = new GameObject();
         gWarning.transform.position = Camera.main.transform.position;
-        gWarning.AddComponent<AudioSource>().clip = acWarning;
+        if (gWarning.GetComponent<AudioSource>() == null)
+            gWarning.AddComponent<AudioSource>().clip = acWarning;
         gWarning.GetComponent<AudioSource>().loop = true;
-        gWarning.GetComponent<AudioSource>().Play();
+        if (!gWarning.GetComponent<AudioSource>().isPlaying)
+            gWarning.GetComponent<AudioSource>().Play();
     }
 
     private void WarningON()
@@ -425,12 +428,13 @@ public class AirplaneController : MonoBehaviour
         if(!arWarning.GetBool(isPlaying))
         {
             arWarning.SetBool(isPlaying, true);
+            StartCoroutine(WarningOFF());
         }
         else
         {
             arWarning.SetBool(isPlaying, false);
+            gWarning.GetComponent<AudioSource>().Stop();
         }
-        WarningOFF();
     }
 
     System.Collections.IEnumerator WarningOFF()

@@ -269,17 +269,17 @@ public class PlaneController : MonoBehaviour
         tWarning.text = mWarningText[index];
         if (gWarning == null)
         {
-            // One holder object is reused, but each call adds another AudioSource to it and starts
-            // it looping.
+            // One holder object is reused, with one looping AudioSource that WarningOFF removes.
             gWarning = new GameObject();
         }
-        // Parented to the main camera so WarningOFF can find the sources among the camera's
-        // children.
+        // Parented to the main camera so the warning is heard where the camera is.
         gWarning.transform.position = Camera.main.transform.position;
         gWarning.transform.parent = Camera.main.transform;
-        gWarning.AddComponent<AudioSource>().clip = acWarning;
+        if (gWarning.GetComponent<AudioSource>() == null)
+            gWarning.AddComponent<AudioSource>().clip = acWarning;
         gWarning.GetComponent<AudioSource>().loop = true;
-        gWarning.GetComponent<AudioSource>().Play();
+        if (!gWarning.GetComponent<AudioSource>().isPlaying)
+            gWarning.GetComponent<AudioSource>().Play();
     }
 
     private void WarningON()
@@ -293,10 +293,10 @@ public class PlaneController : MonoBehaviour
     }
 
     private void WarningOFF() {
-        // Removes one AudioSource per frame, the first found among the camera and its children.
-        if (Camera.main.GetComponentInChildren<AudioSource>())
+        // Removes the warning's AudioSource, leaving the camera's own engine sound alone.
+        if (gWarning != null && gWarning.GetComponent<AudioSource>())
         {
-            Destroy(Camera.main.GetComponentInChildren<AudioSource>());
+            Destroy(gWarning.GetComponent<AudioSource>());
         }
         int warningHash = Animator.StringToHash("on");
         arWarning.SetBool(warningHash, false);

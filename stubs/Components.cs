@@ -19,7 +19,9 @@ namespace UnityEngine
         public float pitch = 1;
         public bool mute, loop;
         public AudioClip clip;
-        public void Play() { }
+        public bool isPlaying { get; private set; }
+        public void Play() { isPlaying = true; }
+        public void Stop() { isPlaying = false; }
         public void PlayOneShot(AudioClip clip) { }
     }
 

@@ -127,9 +127,21 @@ public class OutsideScenesTests
         Assert.True(gear.GetBool(open));
         Assert.Equal("", warning.text);
 
-        Make<Collider>("Hill", new Vector3(0, 10, 500)).size = new Vector3(10, 10, 10);
+        Collider hill = Make<Collider>("Hill", new Vector3(0, 10, 500));
+        hill.size = new Vector3(10, 10, 10);
+        Animator panel = GameObject.Find("WarningPanel").GetComponent<Animator>();
+        int on = Animator.StringToHash("on");
         Engine.Run(1);
         Assert.Equal("There is something in front of the object!", warning.text);
+        Engine.Run(1);
+        Assert.True(panel.GetBool(on));
+        AudioSource sound = Assert.Single(GameObject.Find("New Game Object").GetComponents<AudioSource>());
+        Assert.True(sound.isPlaying);
+
+        Object.Destroy(hill.gameObject);
+        Engine.Run(150);
+        Assert.False(panel.GetBool(on));
+        Assert.False(sound.isPlaying);
     }
 
     [Fact]

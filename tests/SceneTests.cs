@@ -115,6 +115,8 @@ public class SceneTests
         Assert.Equal("", Get<Text>("Warning").text);
         Play("Plane UnCenter", "wait 1200");
         Assert.Equal("There is something in front of the object!", Get<Text>("Warning").text);
+        Assert.NotNull(Camera.main.GetComponent<AudioSource>());
+        Assert.Equal(2, Camera.main.GetComponentsInChildren<AudioSource>().Length);
     }
 
     [Theory]
