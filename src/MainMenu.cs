@@ -5,7 +5,7 @@ public class MainMenu : MonoBehaviour {
 	[SerializeField]private AudioClip buttonClickSound;
 	// Use this for initialization
 	void Start () {
-		// The camera is kept across scene loads until LevelSelection destroys it.
+		// The camera is kept across scene loads until LevelSelection or EndlessMode destroys it.
 		DontDestroyOnLoad(Camera.main.gameObject);
 	}
 	public void SelectionMenu()
@@ -17,6 +17,7 @@ public class MainMenu : MonoBehaviour {
 		// Endless mode stores currentLevel 0, which LevelSelection later treats as unset and
 		// resets to 1.
 		PlayerPrefs.SetInt("currentLevel",0);
+		Destroy(Camera.main.gameObject);
 		SceneManager.LoadSceneAsync(2);
 	}
 	public void MoreGames()

@@ -41,6 +41,7 @@ public class Propeller : MonoBehaviour {
 		{
 			if(this.mThrottle.value == 1)
 			{
+				this.mSpeed = value ;
 				if(mSpeed < this.mLimit)
 				{
 					this.mSpeed += 1 ;

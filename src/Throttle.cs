@@ -12,11 +12,13 @@ public class Throttle : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+		if(!Input.GetMouseButton(0))
+			this.isDown = false ;
 		if(this.isDown)
 		{
-			// While held, the pointer's screen X in pixels becomes the Z angle directly, and
-			// nothing here clears isDown.
-			this.currentRotate = new Vector3(this.currentRotate.x,this.currentRotate.y,Input.mousePosition.x) ;
+			// While held, the lever turns to point from its screen position toward the pointer.
+			Vector3 toPointer = Input.mousePosition - this.currentPos ;
+			this.currentRotate = new Vector3(this.currentRotate.x,this.currentRotate.y,Mathf.Atan2(toPointer.y,toPointer.x)*Mathf.Rad2Deg) ;
 			this.transform.eulerAngles = this.currentRotate ;
 		}
 	}

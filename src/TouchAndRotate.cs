@@ -31,7 +31,7 @@ public class TouchAndRotate : MonoBehaviour {
 	private void CameraController()
 	{
 		this.transform.LookAt(this.m_Target);
-		Vector3 direction = Vector3.zero;
+		Vector3 direction = this.transform.forward;
 		this.transform.position = this.m_Target.position+ direction *-100 ;
 		
 	}

@@ -68,6 +68,9 @@ public class OutsideScenesTests
         Assert.All(propellers, p => Assert.False(p.ready));
 
         throttle.value = 1;
+        propellers[0].SetSpeed(30);
+        Engine.Run(1);
+        Assert.Equal(31, propellers[0].GetSpeed());
         Engine.Run(60);
         Assert.All(propellers, p => Assert.True(p.ready));
         Assert.All(propellers, p => Assert.Equal(40, p.GetSpeed()));
@@ -194,6 +197,7 @@ public class OutsideScenesTests
         Engine.Run(1);
         Assert.Equal(Vector3.zero, plane.transform.position);
         Assert.Equal(45, camera.transform.eulerAngles.y, 0.01);
+        Assert.Equal(100, Vector3.Distance(target.position, camera.transform.position), 0.01);
 
         Input.touches = new[] { new Touch { phase = TouchPhase.Moved, deltaPosition = new Vector2(10, 0) } };
         Engine.Run(3);
@@ -204,16 +208,21 @@ public class OutsideScenesTests
     public void ThrottleLeverFollowsPointerOnlyAfterChange()
     {
         Fresh.Start();
-        Throttle lever = Make<Throttle>("Throttle");
-        Input.mousePosition = new Vector3(30, 0, 0);
+        Throttle lever = Make<Throttle>("Throttle", new Vector3(100, 100, 0));
+        Input.mouseHeld = true;
+        Input.mousePosition = new Vector3(100, 200, 0);
         Engine.Run(2);
         Assert.Equal(0, lever.transform.eulerAngles.z, 0.01);
         lever.Change();
         Engine.Run(1);
-        Assert.Equal(30, lever.transform.eulerAngles.z, 0.01);
-        Input.mousePosition = new Vector3(50, 0, 0);
+        Assert.Equal(90, lever.transform.eulerAngles.z, 0.01);
+        Input.mousePosition = new Vector3(0, 100, 0);
         Engine.Run(1);
-        Assert.Equal(50, lever.transform.eulerAngles.z, 0.01);
+        Assert.Equal(180, lever.transform.eulerAngles.z, 0.01);
+        Input.mouseHeld = false;
+        Input.mousePosition = new Vector3(200, 100, 0);
+        Engine.Run(1);
+        Assert.Equal(180, lever.transform.eulerAngles.z, 0.01);
     }
 
     [Fact]

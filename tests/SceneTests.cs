@@ -60,6 +60,7 @@ public class SceneTests
         Assert.Equal("Flight", Scene);
         Assert.Equal(0, PlayerPrefs.GetInt("currentLevel"));
         Assert.False(Shown("Arrow"));
+        Assert.Single(Engine.objects, go => go.tag == "MainCamera");
     }
 
     [Fact]
