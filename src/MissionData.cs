@@ -28,7 +28,7 @@ public class MissionData {
 		360,
 		120,
 		120,
-		500
+		300
 	};
 
 }

@@ -46,7 +46,8 @@ public class Wall : MonoBehaviour {
 		a.transform.position = obj.transform.position +obj.transform.forward*10 +Vector3.up*5;
 		GameObject _audio = new GameObject();
 		_audio.AddComponent<AudioSource>().clip = this.mBum ;
-		_audio.AddComponent<AudioSource>().PlayOneShot(this.mBum);
+		_audio.GetComponent<AudioSource>().PlayOneShot(this.mBum);
+		Destroy(_audio, this.mBum.length);
 	}
 	/// <summary>
 	/// Trigger contacts get the same handling as collisions.
@@ -63,6 +64,7 @@ public class Wall : MonoBehaviour {
 		a.transform.position = obj.transform.position +obj.transform.forward*10 +Vector3.up*5;
 		GameObject _audio = new GameObject();
 		_audio.AddComponent<AudioSource>().clip = this.mBum ;
-		_audio.AddComponent<AudioSource>().PlayOneShot(this.mBum);
+		_audio.GetComponent<AudioSource>().PlayOneShot(this.mBum);
+		Destroy(_audio, this.mBum.length);
 	}
 }

@@ -12,7 +12,7 @@ namespace UnityEngine
         public void SetBool(int id, bool value) { m_Bools[id] = value; }
     }
 
-    public class AudioClip : Object { }
+    public class AudioClip : Object { public float length; }
 
     public class AudioSource : Behaviour
     {
