@@ -95,7 +95,7 @@ public static class Program
     }
 
     // Sets serialized fields, given as name, value pairs, as the scene does.
-    static T Set<T>(T component, params object[] fields) where T : Component
+    public static T Set<T>(T component, params object[] fields) where T : Component
     {
         for (int i = 0; i < fields.Length; i += 2)
             typeof(T).GetField((string)fields[i], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(component, fields[i + 1]);

@@ -1,17 +1,12 @@
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.Vehicles.Aeroplane;
 using Xunit;
+using static Program;
 
 // The scripts that are in no scene, each built as a scene would hold it.
 public class OutsideScenesTests
 {
-    static void Set(object target, string field, object value)
-    {
-        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
-    }
-
     static T Make<T>(string name, Vector3 position = default(Vector3)) where T : Component
     {
         GameObject go = new GameObject(name);
