@@ -17,7 +17,7 @@ public class AirplaneController : MonoBehaviour
     private float m_Throttle = 100f;      // current engine throttle (percentage of maximum, 0 - 100%)
     [SerializeField] private Propeller[] m_Propeller;
     private Animator m_Animator;
-    private float blance;
+    private float balance;
     private bool m_AutoPilot = true;
     private bool m_Fly;
     private CursorLockMode cursorLockMode;
@@ -50,7 +50,7 @@ public class AirplaneController : MonoBehaviour
     // Use this for initialization
     private void Start()
 	{
-        blance = 0;
+        balance = 0;
         mY = transform.eulerAngles.y;
         center = new Vector3(mX, mY, mZ);
         wheel = rootCollider.GetComponentsInChildren<WheelCollider>();
@@ -134,23 +134,23 @@ public class AirplaneController : MonoBehaviour
         if (centerBack)
         {
             
-            // blance rises 0.0005 per frame, so it reaches 1 after 2000 frames. The timing depends
+            // balance rises 0.0005 per frame, so it reaches 1 after 2000 frames. The timing depends
             // on frame rate.
-            if(blance < 1)
+            if(balance < 1)
             {
-                blance += deltaChange;
+                balance += deltaChange;
             }
             if (mX != 0)
             {
-                // center is rewritten from mX every frame, so each frame removes a fraction blance
+                // center is rewritten from mX every frame, so each frame removes a fraction balance
                 // of the remaining angle.
-                mX = Mathf.Lerp(center.x, 0, blance);
+                mX = Mathf.Lerp(center.x, 0, balance);
             }
             // center.y holds last frame's heading, so the heading stays fixed while re-centering.
             mY = center.y;
             if (mZ != 0)
             {
-                mZ = Mathf.Lerp(center.z, 0, blance);
+                mZ = Mathf.Lerp(center.z, 0, balance);
             }
             
         }
@@ -323,7 +323,7 @@ public class AirplaneController : MonoBehaviour
     public void Center()
     {
         centerBack = true;
-        blance = 0f;
+        balance = 0f;
     }
     public void UnCenter()
     {

@@ -6,7 +6,7 @@ public class Elevator : MonoBehaviour {
     private float turnSpeed = 50.0f;
     private float angle = -30.0f;
     private float deltaChange = 0.05f;
-    private float blance;
+    private float balance;
 	// Use this for initialization
 	void Start () {    
         mPlaneController = transform.root.GetComponent<PlaneController>();
@@ -25,12 +25,12 @@ public class Elevator : MonoBehaviour {
         }
         else if (mPlaneController.up)
         {
-            blance = 0;
+            balance = 0;
             mRotate.x -= turnSpeed * Time.deltaTime;
         }
         else if (mPlaneController.down)
         {
-            blance = 0;
+            balance = 0;
             mRotate.x += turnSpeed * Time.deltaTime;
         }
 

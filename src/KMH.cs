@@ -8,7 +8,7 @@ public class KMH : MonoBehaviour {
 	private float mMaxZ ;
 	private float mSpeed;
 	private float mPercent ;
-	private float mBlance;
+	private float mBalance;
 	private float mDelta = 0.0001f;
 	// Use this for initialization
 	
@@ -30,12 +30,12 @@ public class KMH : MonoBehaviour {
 		
 		// The blend grows 0.0001 per frame until ResetBlance, so the needle tracks speed ever more
 		// tightly.
-		mBlance += mDelta;
-		this.mPercent = Mathf.Lerp(this.mPercent,percent,this.mBlance) ;
+		mBalance += mDelta;
+		this.mPercent = Mathf.Lerp(this.mPercent,percent,this.mBalance) ;
 		mRectTransform.eulerAngles = new Vector3(0,0,Mathf.Lerp(mCurrentRotation.z,mMaxZ,this.mPercent));
 	}
 	public void ResetBlance() 
 	{
-		mBlance = 0f;
+		mBalance = 0f;
 	}
 }

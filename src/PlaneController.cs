@@ -47,7 +47,7 @@ public class PlaneController : MonoBehaviour
     public bool centerBack;
     public bool isAuto;
     private float mForce;
-    private float blance;
+    private float balance;
 
     // Use this for initialization
     void Start()
@@ -57,7 +57,7 @@ public class PlaneController : MonoBehaviour
         m_Rigidbody = GetComponent<Rigidbody>();
         m_Animator.SetBool(m_HashID.m_OpenID, true);
         m_Force = 100f;
-        blance = 0;
+        balance = 0;
         if (isAuto)
         {
             scr_Throttle.value = 1;
@@ -91,15 +91,15 @@ public class PlaneController : MonoBehaviour
             m_Rigidbody.velocity = Vector3.zero;
         }
         Vector3 old = Vector3.zero;
-        // blance rises by 0.0005 * 100 = 0.05 per frame, so thrust ramps up over about 20 frames;
+        // balance rises by 0.0005 * 100 = 0.05 per frame, so thrust ramps up over about 20 frames;
         // RotatePlane's centering also adds to it.
-        if (blance < 1)
+        if (balance < 1)
         {
-            blance += deltaChange * m_Force;
+            balance += deltaChange * m_Force;
         }
-        // old.z is always 0, so z becomes throttle * blance and at full ramp equals the throttle
+        // old.z is always 0, so z becomes throttle * balance and at full ramp equals the throttle
         // value.
-        float z = Mathf.Lerp(old.z, scr_Throttle.value, blance);
+        float z = Mathf.Lerp(old.z, scr_Throttle.value, balance);
         Vector3 speed = new Vector3(0, 0, z);
         // Movement is along local forward at up to m_Force (100) units per second at full
         // throttle.
@@ -108,7 +108,7 @@ public class PlaneController : MonoBehaviour
 
     public void ResetBalance()
     {
-        blance = 0f;
+        balance = 0f;
     }
     private void RotatePlane()
     {
@@ -195,22 +195,22 @@ public class PlaneController : MonoBehaviour
 
         if (centerBack)
         {
-            // Centering shares blance with Driver, so both ramps add to the same factor; it is
+            // Centering shares balance with Driver, so both ramps add to the same factor; it is
             // cleared only by ResetBalance.
-            if (blance < 1)
+            if (balance < 1)
             {
-                blance += deltaChange * mRotateSpeed;
+                balance += deltaChange * mRotateSpeed;
             }
             if (mX != 0)
             {
                 // Eases pitch and bank from last frame's values toward level, while yaw is held at
                 // its last value.
-                mX = Mathf.Lerp(center.x, 0, blance);
+                mX = Mathf.Lerp(center.x, 0, balance);
             }
             mY = center.y;
             if (mZ != 0)
             {
-                mZ = Mathf.Lerp(center.z, 0, blance);
+                mZ = Mathf.Lerp(center.z, 0, balance);
             }
         }
         center = new Vector3(mX, mY, mZ);

@@ -5,7 +5,7 @@ public class Rudder : MonoBehaviour {
     private PlaneController mPlaneController;
     private float turnSpeed = 50.0f;    
     private float deltaChange = 0.05f;
-    private float blance;
+    private float balance;
     // Use this for initialization
     void Start() {
         mPlaneController = transform.root.GetComponent<PlaneController>();
@@ -33,12 +33,12 @@ public class Rudder : MonoBehaviour {
             // second.
             if (mPlaneController.right)
             {
-                blance = 0;
+                balance = 0;
                 mRotate.y -= turnSpeed * Time.deltaTime;
             }
             else if (mPlaneController.left)
             {
-                blance = 0;
+                balance = 0;
                 mRotate.y += turnSpeed * Time.deltaTime;
             }
 

@@ -8,7 +8,7 @@ public class TurnLeft : MonoBehaviour
     [SerializeField]
     private GameObject lapRight;
     private float deltaChange = 0.05f;
-    private float blance;
+    private float balance;
     // Use this for initialization
     void Start()
     {
@@ -21,16 +21,16 @@ public class TurnLeft : MonoBehaviour
         Vector3 mRotate = gameObject.transform.localEulerAngles;       
         if (mPlaneController.left)
         {
-            blance = 0;
+            balance = 0;
             mRotate.x -= turnSpeed * Time.deltaTime;
         }
         else if (!mPlaneController.right)
         {
-            if (blance < 1 )
+            if (balance < 1 )
             {
-                blance += deltaChange;              
+                balance += deltaChange;              
             }
-            mRotate.x = Mathf.Lerp(mRotate.x, 0, blance);
+            mRotate.x = Mathf.Lerp(mRotate.x, 0, balance);
         }
 
         // Folds to -180..180 so the ±30 clamp works on the 0..360 value Unity returns.

@@ -8,7 +8,7 @@ public class TurnRight : MonoBehaviour
     [SerializeField]
     private GameObject lapLeft;
     private float deltaChange = 0.05f;
-    private float blance;
+    private float balance;
     // Use this for initialization
     void Start()
     {
@@ -22,17 +22,17 @@ public class TurnRight : MonoBehaviour
         // Same rule as TurnLeft, driven by the right flag.
         if (mPlaneController.right)
         {
-            blance = 0;
+            balance = 0;
             mRotate.x -= turnSpeed * Time.deltaTime;
         }       
         else if (!mPlaneController.left)
         {
-            if (blance < 1)
+            if (balance < 1)
             {
-                blance += deltaChange;              
+                balance += deltaChange;              
             }
             // Lerp factor reaches 1 after 20 frames, snapping the surface to zero.
-            mRotate.x = Mathf.Lerp(mRotate.x, 0, blance);
+            mRotate.x = Mathf.Lerp(mRotate.x, 0, balance);
         }
 
         if (mRotate.x > 180)
