@@ -216,19 +216,19 @@ public class AirplaneController : MonoBehaviour
         // Only the forward part of local velocity is kept. Backward motion reads 0.
         forceForward = Mathf.Max(0, localVelocity.z);
     }
-    private void Driver(float speed)
+    private void Driver(float height)
     {
         // mHeight moves 1 per call toward the target. The plane is only pushed down while above
         // 50.
-        if (mHeight < speed)
+        if (mHeight < height)
         {
             mHeight += 1;
         }
-        if (mHeight > speed)
+        if (mHeight > height)
         {
             mHeight -= 1;
         }
-        if (speed < this.transform.position.y)
+        if (height < this.transform.position.y)
         {
             if (transform.position.y > 50)
             {
@@ -236,25 +236,25 @@ public class AirplaneController : MonoBehaviour
             }
 
         }
-        if (transform.position.y < speed)
+        if (transform.position.y < height)
         {
             IncreaseHeight(mHeight);
         }
     }
 
-    private void AutoPilot(float speed)
+    private void AutoPilot(float height)
     {
-        if (speed > 200)
+        if (height > 200)
         {
-            if (mHeight < speed)
+            if (mHeight < height)
             {
                 mHeight += 1;
             }
-            if (mHeight > speed)
+            if (mHeight > height)
             {
                 mHeight -= 1;
             }
-            if (speed < this.transform.position.y)
+            if (height < this.transform.position.y)
             {
                 if (transform.position.y > 50)
                 {
@@ -262,7 +262,7 @@ public class AirplaneController : MonoBehaviour
                 }
 
             }
-            if (transform.position.y < speed)
+            if (transform.position.y < height)
             {
                 IncreaseHeight(mHeight);
             }
@@ -424,15 +424,15 @@ public class AirplaneController : MonoBehaviour
 
     private void WarningON()
     {
-        var isPlaying = Animator.StringToHash("on");
-        if(!arWarning.GetBool(isPlaying))
+        int warningHash = Animator.StringToHash("on");
+        if(!arWarning.GetBool(warningHash))
         {
-            arWarning.SetBool(isPlaying, true);
+            arWarning.SetBool(warningHash, true);
             StartCoroutine(WarningOFF());
         }
         else
         {
-            arWarning.SetBool(isPlaying, false);
+            arWarning.SetBool(warningHash, false);
             gWarning.GetComponent<AudioSource>().Stop();
         }
     }

@@ -178,10 +178,10 @@ public class GameController : MonoBehaviour
     public void Mission4()
     {
         bool eventKey = EndMission4.GetComponent<EndCheckEvent>().GetKeyMisson();
-        float thottleKey = thottle.value;
+        float throttleValue = thottle.value;
         
         // Landing means being inside the end trigger with the throttle at exactly 0.
-        if (eventKey && thottleKey == 0 && !keyCompleted)
+        if (eventKey && throttleValue == 0 && !keyCompleted)
         {
             //dialogue appear
             dialog.SetActive(true);
@@ -192,8 +192,8 @@ public class GameController : MonoBehaviour
     public void Mission5()
     {
         bool eventKey = EndMission5.GetComponent<EndCheckEvent>().GetKeyMisson();
-        float thottleKey = thottle.value;
-        if (countCheckPoint == 5 && eventKey && thottleKey == 0 && !keyCompleted)
+        float throttleValue = thottle.value;
+        if (countCheckPoint == 5 && eventKey && throttleValue == 0 && !keyCompleted)
         {
             dialog.SetActive(true);
             keyCompleted = true;
@@ -203,14 +203,14 @@ public class GameController : MonoBehaviour
     public void Mission6()
     {
         bool eventKey = EndMission6.GetComponent<EndCheckEvent>().GetKeyMisson();
-        float thottleKey = thottle.value;
+        float throttleValue = thottle.value;
         // The end zone and radar target switch on only after three checkpoints.
         if (countCheckPoint == 3)
         {
             EndMission6.SetActive(true);
             direction.GetComponent<RadarDirection>().mTarget = EndMission6.transform;
             eventKey = EndMission6.GetComponent<EndCheckEvent>().GetKeyMisson();
-            if (eventKey && thottleKey == 0 && !keyCompleted)
+            if (eventKey && throttleValue == 0 && !keyCompleted)
             {
                 dialog.SetActive(true);
                 keyCompleted = true;
@@ -224,14 +224,14 @@ public class GameController : MonoBehaviour
         bool eventKey2 = false;
         eventKey2 = EndMission7.GetComponent<EndCheckEvent>().GetKeyMisson();
         float yPosition = Plane.transform.position.y;
-        float thottleKey = thottle.value;
+        float throttleValue = thottle.value;
         // Reaching height 500 is latched, so the plane may descend before landing.
         if (yPosition >= 500)
         {
             keyMission7 = true;
         }
         
-        if (keyMission7 &&eventKey2&& thottleKey == 0 && !keyCompleted)
+        if (keyMission7 &&eventKey2&& throttleValue == 0 && !keyCompleted)
         {
             dialog.SetActive(true);
             keyCompleted = true;
@@ -241,7 +241,7 @@ public class GameController : MonoBehaviour
     public void Mission8()
     {
         float yPosition = Plane.transform.position.y;
-        float thottleKey = thottle.value;
+        float throttleValue = thottle.value;
         if (yPosition >= 150)
         {
             keyMission8 = true;
@@ -250,7 +250,7 @@ public class GameController : MonoBehaviour
 
         // Unlike the other missions, keyCompleted is not checked here, so this can fire again on
         // later frames.
-        if (keyMission8 && thottleKey == 0 && yPosition <= 30)
+        if (keyMission8 && throttleValue == 0 && yPosition <= 30)
         {
             dialog.SetActive(true);
             keyCompleted = true;
@@ -260,13 +260,13 @@ public class GameController : MonoBehaviour
     public void Mission9()
     {
         bool eventKey = EndMission9.GetComponent<EndCheckEvent>().GetKeyMisson();
-        float thottleKey = thottle.value;
+        float throttleValue = thottle.value;
         if (countCheckPoint == 2)
         {
             directionArrow.SetActive(true);
             Debug.Log("Mo");
             direction.GetComponent<RadarDirection>().mTarget = EndMission9.transform;
-            if (eventKey && thottleKey == 0 && !keyCompleted)
+            if (eventKey && throttleValue == 0 && !keyCompleted)
             {
                 dialog.SetActive(true);
                 keyCompleted = true;

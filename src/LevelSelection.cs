@@ -71,12 +71,12 @@ public class LevelSelection : MonoBehaviour {
 	{
 		// Each click gets its own sound object that survives scene loads, so the click is still
 		// heard after a load; DestroyAfterSecond is attached to it.
-		AudioSource audioSources = new GameObject().AddComponent<AudioSource>();
-		audioSources.gameObject.AddComponent<DestroyAfterSecond>();
+		AudioSource audioSource = new GameObject().AddComponent<AudioSource>();
+		audioSource.gameObject.AddComponent<DestroyAfterSecond>();
 		if(this.buttonClickSound)
 		{
-			audioSources.PlayOneShot(this.buttonClickSound) ;
+			audioSource.PlayOneShot(this.buttonClickSound) ;
 		}
-		DontDestroyOnLoad(audioSources);
+		DontDestroyOnLoad(audioSource);
 	}
 }

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 public class Loading : MonoBehaviour {
 	[SerializeField]private Image process ;
-	private float M_Percent ;
+	private float m_Percent ;
 	// Use this for initialization
 	void Start () {
 	
@@ -11,24 +11,24 @@ public class Loading : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(M_Percent >= 100)
+		if(m_Percent >= 100)
 			return ;
-		if(M_Percent<100)
+		if(m_Percent<100)
 		{
 			// The bar fills in about one second, e.g. 0.5 s gives half. With only two scenes in
 			// the build it jumps to full, and at full it loads scene 3 and stops updating.
-			M_Percent += Time.deltaTime*100 ;
-			process.fillAmount = M_Percent/100;	
+			m_Percent += Time.deltaTime*100 ;
+			process.fillAmount = m_Percent/100;	
 		}
 		if(SceneManager.sceneCountInBuildSettings==2)
 		{
-			M_Percent = 100 ;
-			process.fillAmount = M_Percent/100;	
+			m_Percent = 100 ;
+			process.fillAmount = m_Percent/100;	
 			
 		}
-		if(M_Percent >= 100)
+		if(m_Percent >= 100)
 		{
-			M_Percent = 100 ;
+			m_Percent = 100 ;
 			SceneManager.LoadScene(3);
 		}
 	}

@@ -26,12 +26,12 @@ public class MainMenu : MonoBehaviour {
 	}
 	public void ButtonClickSound()
 	{
-		AudioSource audioSources = new GameObject().AddComponent<AudioSource>();
-		audioSources.gameObject.AddComponent<DestroyAfterSecond>();
+		AudioSource audioSource = new GameObject().AddComponent<AudioSource>();
+		audioSource.gameObject.AddComponent<DestroyAfterSecond>();
 		if(this.buttonClickSound)
 		{
-			audioSources.PlayOneShot(this.buttonClickSound) ;
+			audioSource.PlayOneShot(this.buttonClickSound) ;
 		}
-		DontDestroyOnLoad(audioSources);
+		DontDestroyOnLoad(audioSource);
 	}
 }

@@ -16,27 +16,27 @@ public class MenuInGame : MonoBehaviour {
 	}
 	public void ButtonClickSound()
 	{
-		AudioSource audioSources = new GameObject().AddComponent<AudioSource>();
-		audioSources.gameObject.AddComponent<DestroyAfterSecond>();
+		AudioSource audioSource = new GameObject().AddComponent<AudioSource>();
+		audioSource.gameObject.AddComponent<DestroyAfterSecond>();
 		if(this.buttonClickSound)
 		{
-			audioSources.PlayOneShot(this.buttonClickSound) ;
+			audioSource.PlayOneShot(this.buttonClickSound) ;
 		}
-		DontDestroyOnLoad(audioSources);
+		DontDestroyOnLoad(audioSource);
 	}
 	private void MissionInfoOn()
 	{
 		
 	}
 	public void Help() {
-		int open = Animator.StringToHash("on");
-		if(!this.mAnimator.GetBool(open))
+		int on = Animator.StringToHash("on");
+		if(!this.mAnimator.GetBool(on))
 		{
-			this.mAnimator.SetBool(open,true);
+			this.mAnimator.SetBool(on,true);
 		}
 		else
 		{
-			this.mAnimator.SetBool(open,false);
+			this.mAnimator.SetBool(on,false);
 		}
 		
 	}
