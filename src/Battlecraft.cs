@@ -20,7 +20,7 @@ public class Battlecraft : MonoBehaviour
         // Snaps the craft up to the ground height whenever it would sink below the terrain.
         if(terrainH > transform.position.y)
         {
-            transform.transform.position = new Vector3(transform.position.x, terrainH, transform.position.z);
+            transform.position = new Vector3(transform.position.x, terrainH, transform.position.z);
         }
 
     }

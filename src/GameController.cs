@@ -220,10 +220,8 @@ public class GameController : MonoBehaviour
 
     public void Mission7()
     {
-        bool eventKey = false;
-        bool eventKey2 = false;
-        eventKey2 = EndMission7.GetComponent<EndCheckEvent>().GetKeyMisson();
-        float yPosition = Plane.transform.position.y;
+        bool eventKey = EndMission7.GetComponent<EndCheckEvent>().GetKeyMisson();
+        float yPosition = Plane.position.y;
         float throttleValue = thottle.value;
         // Reaching height 500 is latched, so the plane may descend before landing.
         if (yPosition >= 500)
@@ -231,7 +229,7 @@ public class GameController : MonoBehaviour
             keyMission7 = true;
         }
         
-        if (keyMission7 &&eventKey2&& throttleValue == 0 && !keyCompleted)
+        if (keyMission7 &&eventKey&& throttleValue == 0 && !keyCompleted)
         {
             dialog.SetActive(true);
             keyCompleted = true;
@@ -240,7 +238,7 @@ public class GameController : MonoBehaviour
 
     public void Mission8()
     {
-        float yPosition = Plane.transform.position.y;
+        float yPosition = Plane.position.y;
         float throttleValue = thottle.value;
         if (yPosition >= 150)
         {

@@ -22,11 +22,10 @@ public class KMH : MonoBehaviour {
 	
 	// Update is called once per frame
 	void LateUpdate () {
-		float percent = 0 ;
 		mSpeed = this.mPlaneController.CalculateForwardSpeed();
 		// Speed 1000 is full scale, e.g. 250 gives a quarter of the sweep; Lerp clamps anything
 		// above.
-		percent = mSpeed/1000;
+		float percent = mSpeed/1000;
 		
 		// The blend grows 0.0001 per frame until ResetBlance, so the needle tracks speed ever more
 		// tightly.

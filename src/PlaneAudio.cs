@@ -41,6 +41,6 @@ public class PlaneAudio : MonoBehaviour
             m_PitchChange += m_DeltaChange;
         }
         // The target pitch is the throttle value, so the audible pitch follows throttle in 0..1.
-        m_AudioSource.pitch = Mathf.Lerp(m_AudioSource.pitch, m_PlaneController.scr_Throttle.value * 1, m_PitchChange);
+        m_AudioSource.pitch = Mathf.Lerp(m_AudioSource.pitch, m_PlaneController.scr_Throttle.value, m_PitchChange);
     }
 }

@@ -90,16 +90,14 @@ public class PlaneController : MonoBehaviour
         {
             m_Rigidbody.velocity = Vector3.zero;
         }
-        Vector3 old = Vector3.zero;
         // balance rises by 0.0005 * 100 = 0.05 per frame, so thrust ramps up over about 20 frames;
         // RotatePlane's centering also adds to it.
         if (balance < 1)
         {
             balance += deltaChange * m_Force;
         }
-        // old.z is always 0, so z becomes throttle * balance and at full ramp equals the throttle
-        // value.
-        float z = Mathf.Lerp(old.z, scr_Throttle.value, balance);
+        // z becomes throttle * balance and at full ramp equals the throttle value.
+        float z = Mathf.Lerp(0, scr_Throttle.value, balance);
         Vector3 speed = new Vector3(0, 0, z);
         // Movement is along local forward at up to m_Force (100) units per second at full
         // throttle.

@@ -88,7 +88,7 @@ public class Propeller : MonoBehaviour {
 			this.pitchChange+=this.deltaChange  ;
 			
 		}
-		this.mAudioSource.pitch = Mathf.Lerp(this.mAudioSource.pitch,this.mThrottle.value*1,this.pitchChange);
+		this.mAudioSource.pitch = Mathf.Lerp(this.mAudioSource.pitch,this.mThrottle.value,this.pitchChange);
 	
 	}
 	public float GetLimit()

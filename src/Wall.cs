@@ -42,8 +42,8 @@ public class Wall : MonoBehaviour {
 		obj.GetComponent<PlaneController>().enabled=false;
 		obj.GetComponent<Rigidbody>().isKinematic = true;
 		children = obj.transform.GetComponentsInChildren<AudioSource>();
-		GameObject a = (GameObject)Instantiate(mEffect);
-		a.transform.position = obj.transform.position +obj.transform.forward*10 +Vector3.up*5;
+		GameObject effect = Instantiate(mEffect);
+		effect.transform.position = obj.transform.position +obj.transform.forward*10 +Vector3.up*5;
 		GameObject _audio = new GameObject();
 		_audio.AddComponent<AudioSource>().clip = this.mBum ;
 		_audio.GetComponent<AudioSource>().PlayOneShot(this.mBum);
@@ -60,8 +60,8 @@ public class Wall : MonoBehaviour {
 		obj.GetComponent<PlaneController>().enabled=false;
 		obj.GetComponent<Rigidbody>().isKinematic = true;
 		children = obj.transform.GetComponentsInChildren<AudioSource>();
-		GameObject a = (GameObject)Instantiate(mEffect);
-		a.transform.position = obj.transform.position +obj.transform.forward*10 +Vector3.up*5;
+		GameObject effect = Instantiate(mEffect);
+		effect.transform.position = obj.transform.position +obj.transform.forward*10 +Vector3.up*5;
 		GameObject _audio = new GameObject();
 		_audio.AddComponent<AudioSource>().clip = this.mBum ;
 		_audio.GetComponent<AudioSource>().PlayOneShot(this.mBum);
